@@ -35,13 +35,19 @@ namespace MIVITO
             // ExecuteNonQuery returns the number of rows affected, so this is true only if the
             // procedure changed at least one row. If the procedure turns row counts off, the
             // result is -1 and the method returns false.
-            if (cmd.ExecuteNonQuery() > 0)
+            try
             {
-                flag = true;
+                if (cmd.ExecuteNonQuery() > 0)
+                {
+                    flag = true;
+                }
             }
-            // The connection is closed again so the next call starts from a closed state and opens
-            // it itself.
-            con.Close();
+            finally
+            {
+                // The connection is closed again so the next call starts from a closed state and opens
+                // it itself.
+                con.Close();
+            }
             return flag;
 
         }
@@ -62,11 +68,17 @@ namespace MIVITO
             bool flag = false;
             if (con.State == ConnectionState.Closed) con.Open();
             // A result of zero means no row matched the given area code.
-            if (cmd.ExecuteNonQuery() > 0)
+            try
             {
-                flag = true;
+                if (cmd.ExecuteNonQuery() > 0)
+                {
+                    flag = true;
+                }
             }
-            con.Close();
+            finally
+            {
+                con.Close();
+            }
             return flag;
         }
 
@@ -85,11 +97,17 @@ namespace MIVITO
             if (con.State == ConnectionState.Closed) con.Open();
             // The state value is sent to the procedure as a string, exactly as the caller passes
             // it.
-            if (cmd.ExecuteNonQuery() > 0)
+            try
             {
-                flag = true;
+                if (cmd.ExecuteNonQuery() > 0)
+                {
+                    flag = true;
+                }
             }
-            con.Close();
+            finally
+            {
+                con.Close();
+            }
             return flag;
         }
 
@@ -123,11 +141,17 @@ namespace MIVITO
 
             bool flag = false;
             if (con.State == ConnectionState.Closed) con.Open();
-            if (cmd.ExecuteNonQuery() > 0)
+            try
             {
-                flag = true;
+                if (cmd.ExecuteNonQuery() > 0)
+                {
+                    flag = true;
+                }
             }
-            con.Close();
+            finally
+            {
+                con.Close();
+            }
             return flag;
 
 
@@ -145,6 +169,7 @@ namespace MIVITO
             // ExecuteScalar reads the first column of the first row, so proc_IsExists must return
             // one numeric value; a count of 2 or more also counts as in use.
             int num = int.Parse(cmd.ExecuteScalar().ToString());  //执行存储过程时，返回一个记录值
+            MainForm.con.Close();
             if (num > 0)
             {
                 return true;

@@ -1,7 +1,6 @@
 #!/usr/bin/env python3
-# Stand-in for SQL Server, for the tests and the example: it speaks only the TDS that
-# System.Data.SqlClient sends for AreaService (PRELOGIN, LOGIN7 with any login, RPC with nvarchar
-# parameters) on 127.0.0.1:1433, and runs the procedures of sql/Areas.sql on in-memory SQLite.
+# Stand-in for SQL Server: speaks only the TDS that SqlClient sends for AreaService (PRELOGIN,
+# LOGIN7, RPC with nvarchar parameters) on 127.0.0.1:1433; runs sql/Areas.sql on in-memory SQLite.
 import os, re, socketserver, sqlite3, struct
 
 db = sqlite3.connect(":memory:", isolation_level=None, check_same_thread=False)

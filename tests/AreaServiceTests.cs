@@ -3,8 +3,7 @@ using Xunit;
 
 namespace MIVITO
 {
-    // One class: the jobs share the static MainForm.con, so they must not run in parallel.
-    // Each test uses its own codes on a freshly started database stand-in.
+    // One class, as the jobs share MainForm.con; each test has its own codes on a fresh stand-in.
     public class AreaServiceTests
     {
         private AreaService service = new AreaService();
